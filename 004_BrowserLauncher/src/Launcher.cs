@@ -1,0 +1,24 @@
+namespace BrowserLauncher {
+    using System;
+    
+    internal class Launcher {
+        /// <summary>
+        /// COM automation of Internet Explorer needs a single-threaded apartment, so Main must keep
+        /// this attribute.
+        /// </summary>
+        [STAThread()]
+        private static void Main(string[] args) {
+            try {
+                String aurl = args[0];
+                SHDocVw.InternetExplorer ie = new SHDocVw.InternetExplorerClass();
+                // Type.Missing fills the optional flags, target frame, post data and headers
+                // arguments, which Navigate takes by reference.
+                Object urlRef = System.Type.Missing;
+                ie.Navigate(aurl, ref urlRef, ref urlRef, ref urlRef, ref urlRef);
+                ie.Visible = true;
+            }
+            catch {
+            }
+        }
+    }
+}
