@@ -267,5 +267,18 @@ namespace OfficeViewer
         public virtual extern bool get_EnableFileCommand([In] FileCommandType Item);
         [DispId(0x6f), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern OpenedFileType GetOpenedFileType();
+
+        /// <summary>
+        /// The control's events: the runtime routes add and remove to _DOfficeViewerEvents_EventProvider.
+        /// </summary>
+        public virtual extern event _DOfficeViewerEvents_NotifyCtrlReadyEventHandler NotifyCtrlReady;
+        public virtual extern event _DOfficeViewerEvents_OnSaveCompletedEventHandler OnSaveCompleted;
+        public virtual extern event _DOfficeViewerEvents_OnPrintPreviewExitEventHandler OnPrintPreviewExit;
+        public virtual extern event _DOfficeViewerEvents_BeforeDocumentSavedEventHandler BeforeDocumentSaved;
+        public virtual extern event _DOfficeViewerEvents_BeforeDocumentClosedEventHandler BeforeDocumentClosed;
+        public virtual extern event _DOfficeViewerEvents_OnActivationChangeEventHandler OnActivationChange;
+        public virtual extern event _DOfficeViewerEvents_OnDocumentClosedEventHandler OnDocumentClosed;
+        public virtual extern event _DOfficeViewerEvents_OnDocumentOpenedEventHandler OnDocumentOpened;
+        public virtual extern event _DOfficeViewerEvents_OnFileCommandEventHandler OnFileCommand;
     }
 }
