@@ -1030,6 +1030,7 @@ namespace MPMM
 			this.splPageInfo.Size = new System.Drawing.Size(143, 2);
 			this.splPageInfo.TabIndex = 2;
 			this.splPageInfo.TabStop = false;
+			this.splPageInfo.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.splPageInfo_SplitterMoved);
 			// 
 			// pnlRelDocsHolder
 			// 
@@ -1362,8 +1363,13 @@ namespace MPMM
 			_methodology = MethodologyController.GetMethodology(_methodologyID, true);
 			// The methodology the user switches to is stored as the default for the next start.
 			Settings.DefaultMethodologyID = methodologyID;
-			// The title is rebuilt from the product name and the methodology's long name.
+			// The title is rebuilt from the product name and the methodology's long name, with the
+			// trial suffix while the licence is a trial.
 			this.Text = string.Format("{0} - {1}" , this.ProductName, _methodology.LongName);
+			if(_license.IsTrial)
+			{
+				this.Text += _trialText;
+			}
 		}
 
 		private void cTree_ContentSelected(Ixbeto.MPMM.ContentSelectedEventArgs e)

@@ -406,11 +406,20 @@ namespace Ixbeto.MPMM.Config
 		}
 
 		/// <summary>
+		/// The folder the program runs from, beside MPMM.exe: it holds the template database, the
+		/// methodology packages and the stylesheets.
+		/// </summary>
+		public static string InstallFolder
+		{
+			get { return AppDomain.CurrentDomain.BaseDirectory; }
+		}
+
+		/// <summary>
 		/// The template database installed beside the program.
 		/// </summary>
 		public static string TemplateDatasourcePath
 		{
-			get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MPMM.dat"); }
+			get { return Path.Combine(InstallFolder, "MPMM.dat"); }
 		}
 
 		/// <summary>
@@ -423,7 +432,8 @@ namespace Ixbeto.MPMM.Config
 
 		/// <summary>
 		/// Works out what the first run must do: copy the template database in (it ships readable,
-		/// so it then needs compressing) and import a methodology package found beside the exe.
+		/// so it then needs compressing) and import a methodology package found beside the exe, in
+		/// InstallFolder.
 		/// </summary>
 		public static void SetFirstRun(string exePath, Assembly asm, out bool methodologyFound, out bool copyFromInstall, out bool requiresCompression)
 		{
@@ -431,7 +441,7 @@ namespace Ixbeto.MPMM.Config
 			copyFromInstall = File.Exists(TemplateDatasourcePath);
 			requiresCompression = copyFromInstall;
 
-			string[] packages = Directory.GetFiles(Path.GetDirectoryName(exePath), "*.mpk");
+			string[] packages = Directory.GetFiles(InstallFolder, "*.mpk");
 			methodologyFound = packages.Length > 0;
 			_methodologyPackagePath = methodologyFound ? packages[0] : "";
 		}
@@ -451,11 +461,11 @@ namespace Ixbeto.MPMM.Config
 		}
 
 		/// <summary>
-		/// Copies the stylesheets beside the program into the html resources folder.
+		/// Copies the stylesheets beside the program (InstallFolder) into the html resources folder.
 		/// </summary>
 		public static void CopyStylesheets(string exePath)
 		{
-			FileCopy.CopyFiles(Path.GetDirectoryName(exePath), "*.css", UserHtmlResourcesPath);
+			FileCopy.CopyFiles(InstallFolder, "*.css", UserHtmlResourcesPath);
 		}
 
 		public static string CreateBackupName()
