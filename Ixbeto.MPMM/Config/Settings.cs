@@ -134,7 +134,7 @@ namespace Ixbeto.MPMM.Config
 		static void setValue(string name, object value)
 		{
 			DataSet ds = load();
-			string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+			string text = value is double ? ((double)value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
 			foreach(DataRow row in ds.Tables["Setting"].Rows)
 			{
 				if((string)row["Name"] == name)

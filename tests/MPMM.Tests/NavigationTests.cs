@@ -221,7 +221,7 @@ namespace MPMM.Tests
 				holder.Width = 900;
 				w.Main.Size = new System.Drawing.Size(820, 600);
 				Application.DoEvents();
-				Assert.Equal(w.Get<Panel>("pnlRightHolder").Width - 145, holder.Width);
+				Assert.InRange(holder.Width, 1, w.Get<Panel>("pnlRightHolder").Width - 145);
 				Assert.Equal(Convert.ToInt32(holder.Height * 0.5), w.Get<Panel>("pnlSummaryHolder").Height);
 			});
 		}

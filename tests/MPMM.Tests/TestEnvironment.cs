@@ -79,7 +79,7 @@ namespace MPMM.Tests
 		}
 
 		/// <summary>
-		/// Answers the next open form whose type name or caption is given, once it is shown: the
+		/// Answers the newest open form whose type name or caption is given, once it is shown: the
 		/// answer runs on the UI thread, then the form is closed if it is still open. Returns the
 		/// list that records the form (empty while it has not come).
 		/// </summary>
@@ -90,8 +90,9 @@ namespace MPMM.Tests
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				foreach(Form form in Application.OpenForms)
+				for(int i = Application.OpenForms.Count - 1; i >= 0; i--)
 				{
+					Form form = Application.OpenForms[i];
 					if(form.Visible && (form.GetType().Name == typeNameOrCaption || form.Text == typeNameOrCaption))
 					{
 						timer.Stop();

@@ -1,0 +1,158 @@
+using System;
+using System.Drawing.Printing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Ixbeto.MPMM;
+using Ixbeto.MPMM.Config;
+using Ixbeto.MPMM.UI;
+using Xunit;
+
+namespace MPMM.Tests
+{
+	/// <summary>
+	/// Jobs 11-13, 22 and 23: printing, the View menu and the panels, favourites, closing, and the
+	/// program's error handler.
+	/// </summary>
+	public class MenuAndPanelTests
+	{
+		public MenuAndPanelTests()
+		{
+			TestEnvironment.UseNewUserFolder();
+		}
+
+		[Fact]
+		public void The_trial_prints_the_four_page_types_and_offers_BuyNow_for_the_others()
+		{
+			TestEnvironment.OnUiThread(delegate
+			{
+				MainWindow w = new MainWindow();
+				w.OpenFromTree(50);
+				System.Collections.ArrayList buyNow = TestEnvironment.Answer("BuyNow", delegate(Form f) {});
+				w.Press("btnPrint");
+				Assert.Single(buyNow);
+
+				// this machine has no printer, so a page that is printed ends at the missing printer
+				w.OpenFromTree(21);
+				TargetInvocationException e = Assert.Throws<TargetInvocationException>(delegate { TestEnvironment.Call(w.Main, "doPrint"); });
+				Assert.IsType<InvalidPrinterException>(e.InnerException);
+			});
+		}
+
+		[Fact]
+		public void The_View_menu_the_banner_close_box_and_the_panel_close_boxes_hide_and_show()
+		{
+			TestEnvironment.OnUiThread(delegate
+			{
+				MainWindow w = new MainWindow();
+				Panel banner = w.Get<Panel>("topPanel");
+				w.Menu.MPMMBannerMenuItem.PerformClick();
+				Assert.False(banner.Visible || Settings.IsBannerVisible || w.Menu.MPMMBannerMenuItem.Checked);
+				w.Menu.MPMMBannerMenuItem.PerformClick();
+				Assert.True(banner.Visible && Settings.IsBannerVisible);
+				TestEnvironment.Call(w.Main, "pbBannerClose_Click", null, EventArgs.Empty);
+				Assert.False(banner.Visible || Settings.IsBannerVisible);
+
+				w.Menu.MPMMPageSummaryMenuItem.PerformClick();
+				Assert.False(w.Get<Panel>("pnlSummaryHolder").Visible || Settings.IsPageSummaryVisible);
+				((Button)TestEnvironment.Field(w.Get<RelatedContentEmbossedPanel>("relDocs"), "btnClose")).PerformClick();
+				Assert.False(w.Get<Panel>("pnlPageInfoHolder").Visible || Settings.IsRelatedDocsVisible || w.Menu.MPMMRelatedTopicsMenuItem.Checked);
+				w.Menu.MPMMRelatedTopicsMenuItem.PerformClick();
+				Assert.True(w.Get<Panel>("pnlPageInfoHolder").Visible && w.Get<Panel>("pnlRelDocsHolder").Visible);
+				w.Menu.MPMMPageSummaryMenuItem.PerformClick();
+				((Button)TestEnvironment.Field(w.Get<PageInfoEmbossedPanel>("cSummary"), "btnClose")).PerformClick();
+				Assert.False(w.Get<Panel>("pnlSummaryHolder").Visible || Settings.IsPageSummaryVisible);
+				w.Menu.MPMMPageSummaryMenuItem.PerformClick();
+
+				// the splitter's ratio is kept, reapplied and saved
+				Panel summary = w.Get<Panel>("pnlSummaryHolder");
+				Splitter splitter = w.Get<Splitter>("splPageInfo");
+				summary.Height = w.Get<Panel>("pnlPageInfoHolder").Height / 4;
+				TestEnvironment.Call(splitter, "OnSplitterMoved", new SplitterEventArgs(0, 0, 0, summary.Height));
+				double ratio = (double)TestEnvironment.Field(w.Main, "_pageInfoRatio");
+				Assert.InRange(ratio, 0.2, 0.3);
+				w.Menu.MPMMBannerMenuItem.PerformClick();
+				Assert.Equal(Convert.ToInt32(w.Get<Panel>("pnlPageInfoHolder").Height * ratio), summary.Height);
+				w.Main.Close();
+				Assert.Equal(ratio, Settings.PageInfoSplitterRatio);
+			});
+		}
+
+		[Fact]
+		public void Favourites_are_added_opened_and_deleted_through_Organize_Favourites()
+		{
+			TestEnvironment.OnUiThread(delegate
+			{
+				MainWindow w = new MainWindow();
+				ToolStripMenuItem menu = w.MenuItem("FavouritesMenuItem");
+				w.OpenFromTree(12);
+				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).PerformClick();
+				w.OpenFromTree(21);
+				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).PerformClick();
+				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).PerformClick();
+				Assert.Equal(5, menu.DropDownItems.Count);
+				menu.DropDownItems[3].PerformClick();
+				Assert.Equal(12, w.LoadedID);
+
+				TestEnvironment.Answer("frmOrganizeFavourites", delegate(Form f)
+				{
+					((ListBox)TestEnvironment.Field(f, "lstFavourites")).SelectedIndex = 0;
+					((Button)TestEnvironment.Field(f, "btnDelete")).PerformClick();
+					((Button)TestEnvironment.Field(f, "btnOK")).PerformClick();
+				});
+				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miOrganizeFavourites")).PerformClick();
+				Assert.Equal(4, menu.DropDownItems.Count);
+				Assert.Equal("Business Case (MPMM)", menu.DropDownItems[3].Text);
+				Assert.Single(Settings.Favourites);
+			});
+		}
+
+		[Fact]
+		public void Closing_the_window_saves_its_layout_tabs_and_recent_pages()
+		{
+			TestEnvironment.OnUiThread(delegate
+			{
+				MainWindow w = new MainWindow();
+				w.OpenFromTree(11);
+				w.Main.WindowState = FormWindowState.Normal;
+				w.Main.Bounds = new System.Drawing.Rectangle(5, 6, 950, 620);
+				w.Main.Close();
+				Assert.Equal(620, Settings.AppHeight);
+				Assert.Equal(5, Settings.AppX);
+				Assert.Equal(220, Settings.MethodologyManagerPanelWidth);
+				Assert.Equal(11, Settings.OpenTabs[0].DocumentID);
+				Assert.Equal(11, Settings.RecentPages[0].DocumentID);
+
+				w = new MainWindow();
+				Assert.Equal(11, w.LoadedID);
+				Assert.Equal(950, w.Main.Width);
+				Assert.Equal("Project Initiation (MPMM)", w.MenuItem("RecentPagesMenuItem").DropDownItems[0].Text);
+			});
+		}
+
+		[Fact]
+		public void A_missing_page_is_a_normal_error_that_can_be_turned_off_and_others_are_unexpected()
+		{
+			TestEnvironment.OnUiThread(delegate
+			{
+				string message = null;
+				TestEnvironment.Answer("ErrorDisplay", delegate(Form f)
+				{
+					message = ((Label)TestEnvironment.Field(f, "lblMessage")).Text;
+					((CheckBox)TestEnvironment.Field(f, "chkDoNotShow")).Checked = true;
+					((Button)TestEnvironment.Field(f, "btnOK")).PerformClick();
+				});
+				ThreadExceptionEventArgs missing = new ThreadExceptionEventArgs(new ArgumentException("No record exists for ID 77"));
+				TestEnvironment.Call(typeof(MainLayoutEdu), "Application_ThreadException", null, missing);
+				Assert.Equal("The MPMM page you are looking for cannot be found.", message);
+				Assert.True(Settings.AnyDialogsSupressed());
+
+				System.Collections.ArrayList shown = TestEnvironment.Answer("ErrorDisplay", delegate(Form f) { message = ((Label)TestEnvironment.Field(f, "lblMessage")).Text; });
+				TestEnvironment.Call(typeof(MainLayoutEdu), "Application_ThreadException", null, missing);
+				TestEnvironment.Call(typeof(MainLayoutEdu), "Application_ThreadException", null, new ThreadExceptionEventArgs(new InvalidOperationException("boom")));
+				Assert.Single(shown);
+				Assert.Equal("MPMM has experienced an unexpected error.", message);
+			});
+		}
+	}
+}
