@@ -43,7 +43,7 @@ namespace MPMM.Tests
 					Part(f, "txtSearch").Text = "LIKELIHOOD";
 					Click(f, "btnSearch");
 					ListBox results = (ListBox)Part(f, "lstResults");
-					Assert.Equal(1, results.Items.Count);
+					Assert.Single(results.Items);
 					results.SelectedIndex = 0;
 					Click(f, "btnOK");
 				});

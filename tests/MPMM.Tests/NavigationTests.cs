@@ -193,11 +193,14 @@ namespace MPMM.Tests
 			TestEnvironment.OnUiThread(delegate
 			{
 				MainWindow w = new MainWindow();
-				ToolStripItemCollection items = w.MenuItem("MPMMContentMenuItem").DropDownItems;
-				Assert.Equal(10, ((MPMMMenuItemEx)items[0]).DocumentID);
-				((MPMMMenuItemEx)items[1]).PerformClick();
+				ToolStripMenuItem menu = w.MenuItem("MPMMContentMenuItem");
+				bool enabledWhileBinding = true;
+				((TextBox)TestEnvironment.Field(w.Get<PageInfoEmbossedPanel>("cSummary"), "txtSummary")).TextChanged += delegate { enabledWhileBinding = menu.Enabled; };
+				Assert.Equal(10, ((MPMMMenuItemEx)menu.DropDownItems[0]).DocumentID);
+				((MPMMMenuItemEx)menu.DropDownItems[1]).PerformClick();
 				Assert.Equal(20, w.LoadedID);
-				Assert.True(w.MenuItem("MPMMContentMenuItem").Enabled);
+				Assert.False(enabledWhileBinding);
+				Assert.True(menu.Enabled);
 
 				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miGoToHelp")).PerformClick();
 				Assert.Equal(90, w.LoadedID);
