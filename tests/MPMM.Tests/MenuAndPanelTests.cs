@@ -36,6 +36,11 @@ namespace MPMM.Tests
 				w.OpenFromTree(21);
 				TargetInvocationException e = Assert.Throws<TargetInvocationException>(delegate { TestEnvironment.Call(w.Main, "doPrint"); });
 				Assert.IsType<InvalidPrinterException>(e.InnerException);
+
+				// and Page Setup, which has no printer to set up either, says so
+				System.Collections.ArrayList pageSetup = TestEnvironment.Answer("MessageBoxForm", delegate(Form f) {});
+				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miPageSetup")).PerformClick();
+				Assert.Single(pageSetup);
 			});
 		}
 
