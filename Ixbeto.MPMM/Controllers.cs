@@ -22,16 +22,12 @@ namespace Ixbeto.MPMM
 			return isFromUserDB ? Settings.UserDatasourcePath : Settings.TemplateDatasourcePath;
 		}
 
-		internal static DataSet Load(bool isFromUserDB)
-		{
-			return Load(PathOf(isFromUserDB));
-		}
-
 		/// <summary>
 		/// Reads the file again whenever it has changed on disk since it was last read.
 		/// </summary>
-		internal static DataSet Load(string path)
+		internal static DataSet Load(bool isFromUserDB)
 		{
+			string path = PathOf(isFromUserDB);
 			FileInfo file = new FileInfo(path);
 			string stamp = file.LastWriteTimeUtc.Ticks + "/" + (file.Exists ? file.Length : -1);
 			if(_sets[path] != null && (string)_stamps[path] == stamp)

@@ -124,9 +124,10 @@ namespace Ixbeto.MPMM
 			_content = Database.ReadText(row, "Content");
 			foreach(DataRow rel in row.Table.DataSet.Tables["Related"].Select("DocumentID = " + id))
 			{
-				if(DocumentController.DocumentExists((int)rel["RelatedID"], isFromUserDB))
+				DataRow related = row.Table.Rows.Find(rel["RelatedID"]);
+				if(related != null)
 				{
-					_relatedDocuments.Add(new DocumentBase(DocumentController.FindRow((int)rel["RelatedID"], isFromUserDB), isFromUserDB));
+					_relatedDocuments.Add(new DocumentBase(related, isFromUserDB));
 				}
 			}
 		}

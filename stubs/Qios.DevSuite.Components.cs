@@ -150,18 +150,11 @@ namespace Qios.DevSuite.Components
 		/// <summary>Stores the colour for the theme. The flag is held by nothing.</summary>
 		public void SetColor(string theme, Color color, bool flag)
 		{
-			_colors[theme ?? ""] = color;
+			_colors[theme] = color;
 			if (theme == "Default" && _onDefault != null)
 			{
 				_onDefault(color);
 			}
-		}
-
-		/// <summary>The colour stored for the theme, or Color.Empty.</summary>
-		public Color GetColor(string theme)
-		{
-			Color _color;
-			return _colors.TryGetValue(theme ?? "", out _color) ? _color : Color.Empty;
 		}
 	}
 

@@ -25,10 +25,6 @@ namespace SHDocVw
 		public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
 		{
 			url = URL;
-			if (visible)
-			{
-				Show();
-			}
 		}
 
 		public bool Visible
@@ -36,20 +32,11 @@ namespace SHDocVw
 			get { return visible; }
 			set
 			{
-				if (value && !visible)
-				{
-					visible = true;
-					Show();
-				}
 				visible = value;
-			}
-		}
-
-		private void Show()
-		{
-			if (url != null)
-			{
-				Console.WriteLine("Internet Explorer stand-in: showing " + url);
+				if (visible)
+				{
+					Console.WriteLine("Internet Explorer stand-in: showing " + url);
+				}
 			}
 		}
 	}

@@ -38,9 +38,9 @@ namespace Xheo.Licensing
 		public ExtendedLicense(bool isTrial, string user, string organization, string serialNumber)
 		{
 			_isTrial = isTrial;
-			_user = user ?? "";
-			_organization = organization ?? "";
-			_serialNumber = serialNumber ?? "";
+			_user = user;
+			_organization = organization;
+			_serialNumber = serialNumber;
 		}
 
 		/// <summary>True for a trial (unpaid) licence.</summary>

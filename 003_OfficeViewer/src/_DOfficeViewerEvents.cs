@@ -131,12 +131,11 @@ namespace OfficeViewer
             }
         }
 
+        /// <summary>
+        /// Lets go of the connection point once no sink is connected.
+        /// </summary>
         private void Release()
         {
-            if (Marshal.IsComObject(m_ConnectionPoint))
-            {
-                Marshal.ReleaseComObject(m_ConnectionPoint);
-            }
             m_ConnectionPoint = null;
             m_aEventSinkHelpers = null;
         }

@@ -365,7 +365,14 @@ namespace Ixbeto.MPMM.Config
 
 		public static bool IsWarningSuppressed(string message)
 		{
-			return load().Tables["SuppressedWarning"].Select("Message = '" + message.Replace("'", "''") + "'").Length > 0;
+			foreach(DataRow row in load().Tables["SuppressedWarning"].Rows)
+			{
+				if((string)row["Message"] == message)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		public static void SuppressWarning(string message)

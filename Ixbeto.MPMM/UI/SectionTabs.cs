@@ -233,15 +233,12 @@ namespace Ixbeto.MPMM.UI
 		}
 
 		/// <summary>
-		/// Makes the current tab show the page. Does nothing before Init.
+		/// Makes the current tab show the page.
 		/// </summary>
 		public static void UpdateCurrentTab(string name, int documentID)
 		{
-			if(_tabs != null)
-			{
-				_tabs.CurrentTab.Text = name;
-				_tabs.CurrentTab.DocumentID = documentID;
-			}
+			_tabs.CurrentTab.Text = name;
+			_tabs.CurrentTab.DocumentID = documentID;
 		}
 
 		/// <summary>

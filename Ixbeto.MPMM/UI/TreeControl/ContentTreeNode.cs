@@ -12,7 +12,6 @@ namespace Ixbeto.MPMM.UI.TreeControl
 	{
 		private DocumentBase _document;
 		private Methodology _methodology;
-		private bool _isTrialMarked;
 
 		/// <summary>
 		/// A root node for a methodology.
@@ -28,7 +27,6 @@ namespace Ixbeto.MPMM.UI.TreeControl
 		public ContentTreeNode(DocumentBase document, bool trialMarked) : base(document.Name)
 		{
 			_document = document;
-			_isTrialMarked = trialMarked;
 			if(trialMarked)
 			{
 				ForeColor = Color.Gray;
@@ -49,14 +47,6 @@ namespace Ixbeto.MPMM.UI.TreeControl
 		public Methodology Methodology
 		{
 			get { return _methodology; }
-		}
-
-		/// <summary>
-		/// Whether the page is marked as outside the trial.
-		/// </summary>
-		public bool IsTrialMarked
-		{
-			get { return _isTrialMarked; }
 		}
 	}
 }
