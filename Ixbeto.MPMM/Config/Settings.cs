@@ -460,11 +460,14 @@ namespace Ixbeto.MPMM.Config
 		}
 
 		/// <summary>
-		/// Replaces the user's database with the newer template beside the program.
+		/// Brings the newer template beside the program into the user's database: the template's
+		/// rows replace the user's copies of them and its version replaces the user's, while
+		/// imported methodologies stay. The import merges into the set loaded here.
 		/// </summary>
 		public static void OverwriteTemplateDB()
 		{
-			CopyTemplateDB();
+			Database.Load(true).Tables["Database"].Clear();
+			MethodologyController.Import(TemplateDatasourcePath);
 		}
 
 		/// <summary>

@@ -74,11 +74,12 @@ namespace Ixbeto.MPMM.UI
 			{
 				if(node.Document != null && node.Document.ID == doc.ID)
 				{
+					// selected first, so that no collapsed branch holds the selection and moves it
+					selectNode(node);
 					if(Settings.DisplayOneTreeviewBranch)
 					{
 						collapseOtherBranches(node);
 					}
-					selectNode(node);
 					return;
 				}
 			}

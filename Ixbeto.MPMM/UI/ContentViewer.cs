@@ -153,7 +153,7 @@ namespace Ixbeto.MPMM.UI
 		}
 
 		/// <summary>
-		/// Shows an empty page; no page is loaded afterwards.
+		/// Shows an empty page; no page is loaded afterwards, so Add to Favourites is disabled.
 		/// </summary>
 		public void LoadBlankContent()
 		{
@@ -161,6 +161,7 @@ namespace Ixbeto.MPMM.UI
 			_loadedUrl = "";
 			_anchor = "";
 			wbMain.Navigate("about:blank");
+			MenuControllerEx.DisableAddToFavourites();
 		}
 
 		/// <summary>

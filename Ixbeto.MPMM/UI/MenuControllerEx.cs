@@ -121,6 +121,14 @@ namespace Ixbeto.MPMM.UI
 		}
 
 		/// <summary>
+		/// Disables Add to Favourites, the first of the fixed items, while no page is shown.
+		/// </summary>
+		internal static void DisableAddToFavourites()
+		{
+			_menu.FavouritesMenuItem.MenuItems[0].Enabled = false;
+		}
+
+		/// <summary>
 		/// Puts the page first in the recent pages, dropping its older entry.
 		/// </summary>
 		public static void CreateRecentPagesMenuItem(int docID, int methodologyID, string name, string methodologyName)

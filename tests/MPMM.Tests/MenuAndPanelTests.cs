@@ -1,6 +1,5 @@
 using System;
 using System.Drawing.Printing;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Ixbeto.MPMM;
@@ -32,13 +31,16 @@ namespace MPMM.Tests
 				w.Press("btnPrint");
 				Assert.Single(buyNow);
 
-				// this machine has no printer, so a page that is printed ends at the missing printer
+				// a page that is printed goes to the default printer; where the machine has none, it
+				// ends at the missing printer, and Page Setup says so instead of opening its dialog
 				w.OpenFromTree(21);
-				TargetInvocationException e = Assert.Throws<TargetInvocationException>(delegate { TestEnvironment.Call(w.Main, "doPrint"); });
-				Assert.IsType<InvalidPrinterException>(e.InnerException);
+				int pages = 0;
+				((PrintDocument)TestEnvironment.Field(w.Viewer, "pdMain")).PrintPage += delegate { pages++; };
+				Exception e = Record.Exception(delegate { TestEnvironment.Call(w.Main, "doPrint"); });
+				bool hasPrinter = PrinterSettings.InstalledPrinters.Count > 0;
+				Assert.True(hasPrinter ? e == null && pages > 0 : e.InnerException is InvalidPrinterException);
 
-				// and Page Setup, which has no printer to set up either, says so
-				System.Collections.ArrayList pageSetup = TestEnvironment.Answer("MessageBoxForm", delegate(Form f) {});
+				System.Collections.ArrayList pageSetup = TestEnvironment.Answer(hasPrinter ? "Page Setup" : "MessageBoxForm", delegate(Form f) {});
 				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miPageSetup")).PerformClick();
 				Assert.Single(pageSetup);
 			});
@@ -98,6 +100,13 @@ namespace MPMM.Tests
 				Assert.Equal(5, menu.DropDownItems.Count);
 				menu.DropDownItems[3].PerformClick();
 				Assert.Equal(12, w.LoadedID);
+
+				// with no page shown there is nothing to add
+				Button close = (Button)TestEnvironment.Field(w.Get<SectionTabs>("secTabs"), "btnClose");
+				close.PerformClick();
+				Assert.False(((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).Enabled);
+				w.OpenFromTree(21);
+				Assert.True(((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).Enabled);
 
 				TestEnvironment.Answer("frmOrganizeFavourites", delegate(Form f)
 				{

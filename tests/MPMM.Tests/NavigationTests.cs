@@ -168,6 +168,24 @@ namespace MPMM.Tests
 		}
 
 		[Fact]
+		public void With_one_tree_branch_a_page_of_another_branch_opens_and_the_other_branches_collapse()
+		{
+			TestEnvironment.OnUiThread(delegate
+			{
+				MainWindow w = new MainWindow();
+				Settings.DisplayOneTreeviewBranch = true;
+				w.OpenFromTree(21);
+				Settings.HomeDocumentID = 50;
+				w.Press("btnHome");
+				Assert.Equal(50, w.LoadedID);
+				Assert.Equal(50, SectionTabsController.GetCurrentDocumentID());
+				ContentTree tree = w.Get<ContentTree>("cTree");
+				Assert.Equal(50, ((Ixbeto.MPMM.UI.TreeControl.ContentTreeNode)tree.SelectedNode).Document.ID);
+				Assert.False(tree.Nodes[0].Nodes[1].IsExpanded || tree.Nodes[1].IsExpanded);
+			});
+		}
+
+		[Fact]
 		public void Recent_pages_are_newest_first_without_duplicates_and_trimmed_to_the_count()
 		{
 			TestEnvironment.OnUiThread(delegate

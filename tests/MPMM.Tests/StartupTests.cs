@@ -49,13 +49,15 @@ namespace MPMM.Tests
 				w.Get<Panel>("pnlPageInfoHolder").Width = 190;
 				w.Main.Close();
 				Assert.Equal(900, Settings.AppWidth);
-				File.WriteAllText(Settings.UserDatasourcePath, File.ReadAllText(Settings.UserDatasourcePath).Replace("<Version>1</Version>", "<Version>0</Version>"));
+				File.WriteAllText(Settings.UserDatasourcePath, File.ReadAllText(Settings.UserDatasourcePath).Replace("<Version>1</Version>", "<Version>0</Version>").Replace("<Name>Glossary</Name>", "<Name>Old Glossary</Name>"));
 
 				w = new MainWindow();
 				Assert.Equal(new System.Drawing.Rectangle(20, 30, 900, 650), w.Main.Bounds);
 				Assert.Equal(190, w.Get<Panel>("pnlPageInfoHolder").Width);
 				Assert.False(DatabaseUpdateController.IsDatabaseUpdateRequired(true));
-				Assert.Null(MethodologyController.GetMethodology(2, true));
+				Assert.Equal("Glossary", DocumentController.GetDocument(50).Name);
+				Assert.NotNull(MethodologyController.GetMethodology(2, true));
+				Assert.DoesNotContain("Planning turns", File.ReadAllText(Settings.UserDatasourcePath));
 			});
 		}
 
