@@ -12,22 +12,9 @@ namespace Qios.DevSuite.Components
 	/// <summary>Handles a menu item's activation.</summary>
 	public delegate void QMenuEventHandler(object sender, QMenuEventArgs e);
 
-	/// <summary>Names the menu item that was activated.</summary>
+	/// <summary>The arguments of an activated menu item; its handlers read the item from sender.</summary>
 	public class QMenuEventArgs : EventArgs
 	{
-		private readonly QMenuItem _menuItem;
-
-		/// <summary>Makes the arguments for the given item.</summary>
-		public QMenuEventArgs(QMenuItem item)
-		{
-			_menuItem = item;
-		}
-
-		/// <summary>The item that was activated.</summary>
-		public QMenuItem MenuItem
-		{
-			get { return _menuItem; }
-		}
 	}
 
 	/// <summary>A menu item; Activated is raised (sender = the item) when it is clicked.</summary>
@@ -66,7 +53,7 @@ namespace Qios.DevSuite.Components
 			QMenuEventHandler _handler = Activated;
 			if (_handler != null)
 			{
-				_handler(this, new QMenuEventArgs(this));
+				_handler(this, new QMenuEventArgs());
 			}
 		}
 	}

@@ -92,11 +92,12 @@ namespace MPMM.Tests
 			{
 				MainWindow w = new MainWindow();
 				ToolStripMenuItem menu = w.MenuItem("FavouritesMenuItem");
+				ToolStripMenuItem add = (ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites");
 				w.OpenFromTree(12);
-				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).PerformClick();
+				add.PerformClick();
 				w.OpenFromTree(21);
-				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).PerformClick();
-				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).PerformClick();
+				add.PerformClick();
+				add.PerformClick();
 				Assert.Equal(5, menu.DropDownItems.Count);
 				menu.DropDownItems[3].PerformClick();
 				Assert.Equal(12, w.LoadedID);
@@ -104,9 +105,9 @@ namespace MPMM.Tests
 				// with no page shown there is nothing to add
 				Button close = (Button)TestEnvironment.Field(w.Get<SectionTabs>("secTabs"), "btnClose");
 				close.PerformClick();
-				Assert.False(((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).Enabled);
+				Assert.False(add.Enabled);
 				w.OpenFromTree(21);
-				Assert.True(((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miAddToFavourites")).Enabled);
+				Assert.True(add.Enabled);
 
 				TestEnvironment.Answer("frmOrganizeFavourites", delegate(Form f)
 				{
