@@ -330,7 +330,7 @@ namespace MPMM
 					{
 						// first time opening the app
 						pnlPageHolder.Width = 500;				
-						splContent.Location.Offset(0, 200);
+						splContent.Top += 200;
 					}
 					else
 					{
@@ -538,46 +538,52 @@ namespace MPMM
 		/// <returns>object of type Document with content bound</returns>
 		private Document bindContent(int id)
 		{		
-			// The menu is disabled while a page is bound and re-enabled at the end, so menu clicks
-			// cannot start a second bind midway.
+			// The menu is disabled while a page is bound and re-enabled at the end, even when the
+			// bind fails, so menu clicks cannot start a second bind midway.
 			mainMenu.DisableMPMMMenu();
-			Document doc = getDocFromID(id);
-			// The methodology check uses the ID as stored. For a shortcut, that is the methodology
-			// of the shortcut row, not of its target.
-			if (doc.MethodologyID != _methodologyID)
+			try
 			{
-				if (MethodologyController.Exists(doc.MethodologyID))
+				Document doc = getDocFromID(id);
+				// The methodology check uses the ID as stored. For a shortcut, that is the methodology
+				// of the shortcut row, not of its target.
+				if (doc.MethodologyID != _methodologyID)
 				{
-					// Switching methodology first keeps _methodology in step with the page. The
-					// recent-pages entry below takes its methodology name from _methodology.
-					this.Cursor = Cursors.WaitCursor;
-					reloadMethodology(doc.MethodologyID);
-					Application.DoEvents();
-					this.Cursor = Cursors.Default;
+					if (MethodologyController.Exists(doc.MethodologyID))
+					{
+						// Switching methodology first keeps _methodology in step with the page. The
+						// recent-pages entry below takes its methodology name from _methodology.
+						this.Cursor = Cursors.WaitCursor;
+						reloadMethodology(doc.MethodologyID);
+						Application.DoEvents();
+						this.Cursor = Cursors.Default;
+					}
+					else
+					{
+						MessageBox.Show(this, "The selected shortcut refers to a page in a methodology that no longer exists.", "Missing Methodology", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					}
 				}
-				else
+				// ShortcutID of -1 means the row is a real page. Any other value is the ID of the page
+				// it points to, which is what gets shown.
+				if (doc.ShortcutID > -1)
 				{
-					MessageBox.Show(this, "The selected shortcut refers to a page in a methodology that no longer exists.", "Missing Methodology", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					// it's a shortcut, get the real doc
+					doc = new Document(doc.ShortcutID, doc.IsFromUserDB);
 				}
+
+				// SetCurrent must come before loadDoc so that the Back and Forward button states
+				// reflect the new history.
+				_pCont.SetCurrent(doc);
+				this.loadDoc(doc);
+				AddDocumentToRecentFilesList(doc);
+				mainBtnBar.NextEnabled = cTree.CanGoNext;
+				mainBtnBar.PreviousEnabled = cTree.CanGoPrevious;
+
+				return doc;
 			}
-			// ShortcutID of -1 means the row is a real page. Any other value is the ID of the page
-			// it points to, which is what gets shown.
-			if (doc.ShortcutID > -1)
+			finally
 			{
-				// it's a shortcut, get the real doc
-				doc = new Document(doc.ShortcutID, doc.IsFromUserDB);
+				mainMenu.EnableMPMMMenu();
 			}
-
-			// SetCurrent must come before loadDoc so that the Back and Forward button states
-			// reflect the new history.
-			_pCont.SetCurrent(doc);
-			this.loadDoc(doc);
-			AddDocumentToRecentFilesList(doc);
-			mainBtnBar.NextEnabled = cTree.CanGoNext;
-			mainBtnBar.PreviousEnabled = cTree.CanGoPrevious;
-
-			mainMenu.EnableMPMMMenu();
-			return doc;
 		}
 
 		/// <summary>

@@ -112,10 +112,12 @@ namespace MPMM
             }
             foreach (Document d in toRemove)
             {
+                int index = _history.IndexOf(d);
                 _history.Remove(d);
-                // The index moves down once per removed entry, whether that entry was before or
-                // after the current position.
-                _currentIndex--;
+                // The index moves down for each entry removed at or before the current position.
+                // When the current entry is the first, it stays on the one after while any remain.
+                if (index <= _currentIndex && (_currentIndex > 0 || _history.Count == 0))
+                    _currentIndex--;
             }
         }
 

@@ -322,7 +322,7 @@ namespace MPMM
 			// 
 			this.btnPageSetup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.btnPageSetup.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.btnPageSetup.Location = new System.Drawing.Point(16, 672);
+			this.btnPageSetup.Location = new System.Drawing.Point(112, 672);
 			this.btnPageSetup.Name = "btnPageSetup";
 			this.btnPageSetup.Size = new System.Drawing.Size(88, 23);
 			this.btnPageSetup.TabIndex = 3;
@@ -649,6 +649,13 @@ namespace MPMM
 			{
 				return "[None found]";
 			}
+			finally
+			{
+				if (osKey != null)
+				{
+					osKey.Close();
+				}
+			}
 		}
 
 		string getProdName()
@@ -675,6 +682,13 @@ namespace MPMM
 			catch (NullReferenceException)
 			{
 				return "[None found]";
+			}
+			finally
+			{
+				if (osKey != null)
+				{
+					osKey.Close();
+				}
 			}
 		}
 
@@ -726,9 +740,12 @@ namespace MPMM
 									_dotNetVersion += DirKey.GetValue("Version").ToString() + ";";
 								}
 							}
+							DirKey.Close();
 						}
 					}
+					subkey.Close();
 				}
+				installRegKey.Close();
 
 				return _dotNetVersion;
 			}

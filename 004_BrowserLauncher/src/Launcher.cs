@@ -17,7 +17,9 @@ namespace BrowserLauncher {
                 ie.Navigate(aurl, ref urlRef, ref urlRef, ref urlRef, ref urlRef);
                 ie.Visible = true;
             }
-            catch {
+            catch (Exception e) {
+                Console.Error.WriteLine(e.Message);
+                Environment.ExitCode = 1;
             }
         }
     }

@@ -26,14 +26,14 @@ namespace MPMM.Tests
 		}
 
 		[Fact]
-		public void ShowsTheUrlAndWithoutOneEndsSilently()
+		public void ShowsTheUrlAndWithoutOneFails()
 		{
 			int exitCode;
 			Assert.Equal("Internet Explorer stand-in: showing http://example.org/page.htm#top", Run("http://example.org/page.htm#top", out exitCode).Trim());
 			Assert.Equal(0, exitCode);
 
 			Assert.Equal("", Run("", out exitCode));
-			Assert.Equal(0, exitCode);
+			Assert.Equal(1, exitCode);
 		}
 	}
 }

@@ -86,6 +86,7 @@ namespace MPMM.Tests
 				{
 					Assert.Equal("Options", f.Text);
 					Assert.False(Part(f, "gbAppInfo").Visible);
+					Assert.False(Part(f, "btnPageSetup").Bounds.IntersectsWith(Part(f, "btnDebugInfo").Bounds));
 					Assert.Equal("No home page has been set up.", Part(f, "labMethodology").Text);
 					Click(f, "btnHomePage");
 					Assert.Equal("MPMM", Part(f, "labMethodology").Text);

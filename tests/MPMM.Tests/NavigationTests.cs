@@ -127,6 +127,12 @@ namespace MPMM.Tests
 				Assert.True(w.Buttons.ForwardEnabled);
 				Assert.Equal(3, w.MenuItem("RecentPagesMenuItem").DropDownItems.Count);
 				Assert.Equal("Business Case (MPMM)", w.MenuItem("RecentPagesMenuItem").DropDownItems[0].Text);
+
+				// removing a page after the current one leaves the current page where it is
+				PageController history = (PageController)TestEnvironment.Field(w.Main, "_pCont");
+				history.RemoveDocument(DocumentController.GetDocument(21));
+				Assert.Equal(11, history.CurrentDocument.ID);
+				Assert.False(history.CanGoForward);
 			});
 		}
 
@@ -224,6 +230,12 @@ namespace MPMM.Tests
 				Assert.Equal(90, w.LoadedID);
 				((ToolStripMenuItem)TestEnvironment.Field(w.Menu, "miTutorial")).PerformClick();
 				Assert.Equal(91, w.LoadedID);
+
+				// a favourite whose page is gone fails without leaving the menu disabled
+				Settings.Favourites = new PageLink[] { new PageLink(777, 1, "Gone", "MPMM") };
+				MenuControllerEx.SetUpFavouritesMenu();
+				Assert.Throws<ArgumentException>(delegate { w.MenuItem("FavouritesMenuItem").DropDownItems[3].PerformClick(); });
+				Assert.True(menu.Enabled);
 			});
 		}
 
