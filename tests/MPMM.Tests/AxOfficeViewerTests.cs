@@ -7,7 +7,7 @@ namespace MPMM.Tests
 	using Xunit;
 
 	/// <summary>
-	/// Job 27: control events reach AxOfficeViewer's .NET events through AxOfficeViewerEventMulticaster,
+	/// Control events reach AxOfficeViewer's .NET events through AxOfficeViewerEventMulticaster,
 	/// the multicaster being called as the control calls it.
 	/// </summary>
 	public class AxOfficeViewerTests

@@ -6,7 +6,7 @@ namespace MPMM.Tests
 	using Xunit;
 
 	/// <summary>
-	/// Job 25: BrowserLauncher.exe, run as Browser.Launch runs it, against the SHDocVw stand-in.
+	/// BrowserLauncher.exe, run as Browser.Launch runs it, against the SHDocVw stand-in.
 	/// </summary>
 	public class BrowserLauncherTests
 	{

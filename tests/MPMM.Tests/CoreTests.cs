@@ -8,7 +8,7 @@ using Xunit;
 namespace MPMM.Tests
 {
 	/// <summary>
-	/// The data and settings rules that the program's jobs rest on, each on a fresh settings folder
+	/// The data and settings rules that the program rests on, each on a fresh settings folder
 	/// holding a copy of the template database.
 	/// </summary>
 	public class CoreTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace MPMM.Tests
 {
 	/// <summary>
-	/// Jobs 16, 17 and 19-21: Find, the Document Index, Options, About and a registration.
+	/// Find, the Document Index, Options, About and a registration.
 	/// </summary>
 	public class DialogTests
 	{

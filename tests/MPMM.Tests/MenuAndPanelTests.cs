@@ -10,7 +10,7 @@ using Xunit;
 namespace MPMM.Tests
 {
 	/// <summary>
-	/// Jobs 11-13, 22 and 23: printing, the View menu and the panels, favourites, closing, and the
+	/// Printing, the View menu and the panels, favourites, closing, and the
 	/// program's error handler.
 	/// </summary>
 	public class MenuAndPanelTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace MPMM.Tests
 {
 	/// <summary>
-	/// Jobs 5-10, 14, 15, 18 and 24: opening pages from the tree, links, tabs, history, content order,
+	/// Opening pages from the tree, links, tabs, history, content order,
 	/// home page, recent pages, the MPMM menu, Help and Tutorial, and resizing.
 	/// </summary>
 	public class NavigationTests

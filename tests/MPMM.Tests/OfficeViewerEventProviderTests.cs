@@ -8,7 +8,7 @@ namespace MPMM.Tests
 	using Xunit;
 
 	/// <summary>
-	/// Job 26: the event provider that _DOfficeViewerEvents_Event names connects sink helpers to the
+	/// The event provider that _DOfficeViewerEvents_Event names connects sink helpers to the
 	/// control's connection point; here a fake control stands in for the COM object.
 	/// </summary>
 	public class OfficeViewerEventProviderTests

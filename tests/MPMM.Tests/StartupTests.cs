@@ -9,7 +9,7 @@ using Xunit;
 namespace MPMM.Tests
 {
 	/// <summary>
-	/// Jobs 1-4: the program's start, first run, later starts and the restore of a staged backup.
+	/// The program's start, first run, later starts and the restore of a staged backup.
 	/// </summary>
 	public class StartupTests
 	{
