@@ -305,8 +305,8 @@ namespace MPMM
 				// block. The first-run branch above and this one both see the same value.
 				if(Settings.IsFirstRun)
 				{				
-					// 3 is SW_SHOWMAXIMIZED, so the window opens maximised on the first run.
-					ShowWindowAsync(this.Handle, 3); 
+					// The window opens maximised on the first run.
+					ShowWindowAsync(this.Handle, (int)ShowWindowConstants.SW_SHOWMAXIMIZED); 
 					// -1 marks a size, position or panel width as "not saved". The else branch
 					// below and MainLayout_Closing use the same marker.
 					Settings.AppHeight = -1;
@@ -1450,7 +1450,7 @@ namespace MPMM
 				// it.
 				reloadMethodology(_methodologyID);
 				// Tree painting is suspended while the initial nodes load and expand. Win32 allows
-				// only one locked window at a time, and the lock is released at 1363.
+				// only one locked window at a time, and the lock is released below.
 				LockWindowUpdate(cTree.Handle);
 				cTree.LoadUpInitialNodes();
 				if (cvMain.LoadedDoc != null)
@@ -1561,7 +1561,7 @@ namespace MPMM
 				{
 					// For example, a height of 393 with a ratio of 0.5 gives 196.5.
 					// Convert.ToInt32 rounds half to even, so the result is 196.
-					int top = Convert.ToInt32((double)pnlPageInfoHolder.Height * _pageInfoRatio);
+					int top = Convert.ToInt32(pnlPageInfoHolder.Height * _pageInfoRatio);
 					// The summary height is clamped so that the summary is at least MinSize tall,
 					// and related topics keep more than MinExtra.
 					if(top < splPageInfo.MinSize)
@@ -1992,7 +1992,7 @@ namespace MPMM
 		{				
 			// The summary's share of the holder is stored for scalePageInfo. For example, 176 out
 			// of 393 gives about 0.448.
-			_pageInfoRatio = (double)pnlSummaryHolder.Height / (double)pnlPageInfoHolder.Height;
+			_pageInfoRatio = (double)pnlSummaryHolder.Height / pnlPageInfoHolder.Height;
 		}
 
 		private void MainLayout_Resize(object sender, EventArgs e)
