@@ -642,8 +642,7 @@ namespace MPMM
 				// OpenSubKey returns null for a missing key and GetValue returns null for a
 				// missing value. Either case lands in the NullReferenceException handler.
 				osKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer");
-				string ieversion = osKey.GetValue("Version").ToString();
-				return ieversion;
+				return osKey.GetValue("Version").ToString();
 			}
 			catch (NullReferenceException)
 			{
@@ -890,8 +889,7 @@ namespace MPMM
 		
 		private void setToolTips()
 		{
-			string tipStr = string.Empty;
-			tipStr = "Register your copy of MPMM";
+			string tipStr = "Register your copy of MPMM";
 			_toolTip.SetToolTip(btnRegister, tipStr);
 
 			tipStr = "Copy the MPMM info to the clipboard so you can paste it into other applications, such as email.";
