@@ -9,12 +9,12 @@ namespace BrowserLauncher {
         [STAThread()]
         private static void Main(string[] args) {
             try {
-                String aurl = args[0];
+                String url = args[0];
                 SHDocVw.InternetExplorer ie = new SHDocVw.InternetExplorerClass();
                 // Type.Missing fills the optional flags, target frame, post data and headers
                 // arguments, which Navigate takes by reference.
-                Object urlRef = System.Type.Missing;
-                ie.Navigate(aurl, ref urlRef, ref urlRef, ref urlRef, ref urlRef);
+                Object missing = System.Type.Missing;
+                ie.Navigate(url, ref missing, ref missing, ref missing, ref missing);
                 ie.Visible = true;
             }
             catch (Exception e) {
