@@ -213,8 +213,7 @@ namespace MPMM
 				{
 					components.Dispose();
 				}
-				if (_history != null)
-					_history = null;
+				_history = null;
 			}
 			base.Dispose( disposing );
 		}
